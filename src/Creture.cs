@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class Creture : MonoBehaviour {
     public float speed=-0.05f;
-    Vector3 rotationEuler;
     Transform StartGO,
         EndGO,
         Creature;
@@ -26,8 +25,7 @@ public class Creture : MonoBehaviour {
         if (StartGO.position.x > Creature.position.x || EndGO.position.x < Creature.position.x)
         {
             speed = -speed;
-            rotationEuler += Vector3.down * 180;
-            Creature.rotation = Quaternion.Euler(rotationEuler);
+            Creature.Rotate(Vector3.down * 180);
         }
     }
 }
