@@ -186,12 +186,14 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get; internal set; }
+        public int handle { get; internal set; }
     }
 
     public static class SceneManager
     {
         static Scene active;
         public static Scene GetActiveScene() => active;
-        public static void LoadScene(string sceneName) => active = new Scene { name = sceneName };
+        // Each load, a reload too, is a new scene.
+        public static void LoadScene(string sceneName) => active = new Scene { name = sceneName, handle = active.handle + 1 };
     }
 }
