@@ -90,7 +90,6 @@ void Build()
         Make("End", patrol.transform, 14);
         Make("Creature", patrol.transform, 12).AddComponent<CreatureRotator>();
         Make("Blade", null, 16, 2).AddComponent<BladeController>();
-        Make("Swinging blade", null, 18, 3).AddComponent<SwingingBlade>();
         var gun = Make("Gun", null, 17, 6).AddComponent<Gun>();
         Make("Gun sprite", gun.transform).AddComponent<Animator>();
         var bullet = Make("Bullet", null, 17, 5).AddComponent<Bullet>();
