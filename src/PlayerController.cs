@@ -151,14 +151,14 @@ public class PlayerController : MonoBehaviour {
         if(collision.gameObject.tag == "MovingPlatform")
             transform.parent = null;
 
-        isGrounded = false;
+        grounded = false;
     }
 
     /// <summary>
-    /// This is the 3D callback, so it does not fire for 2D collisions.
+    /// Keeps the player grounded while it touches something, as after leaving one of two grounds.
     /// </summary>
-    void OnCollisionStay(Collision other)
+    void OnCollisionStay2D(Collision2D other)
     {
-        isGrounded = true;
+        grounded = true;
     }
 }

@@ -144,8 +144,6 @@ namespace UnityEngine
         public Collision2D(GameObject gameObject) => this.gameObject = gameObject;
     }
 
-    public class Collision { }
-
     // Kept in memory only.
     public static class PlayerPrefs
     {

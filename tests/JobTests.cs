@@ -186,7 +186,13 @@ public class JobTests
         Frames(1);
         Frames(2, KeyCode.W);
         Assert.Equal(6, body.velocity.y, 4);
-        Touch(player, "Ground");
+        var ground = Touch(player, "Ground");
+        Frames(1);
+        Assert.Equal(0, animator.GetInteger("MoveState"));
+        player.SendMessage("OnCollisionExit2D", new Collision2D(ground));
+        Frames(1);
+        Assert.Equal(2, animator.GetInteger("MoveState"));
+        player.SendMessage("OnCollisionStay2D", new Collision2D(ground));
         Frames(1);
         Assert.Equal(0, animator.GetInteger("MoveState"));
     }
