@@ -133,16 +133,15 @@ public class PlayerController : MonoBehaviour {
         {
             s= PlayerPrefs.GetString("LevelNow", "Level1");
             NumbLeft= PlayerPrefs.GetInt("LevelSelector", 1);
-            // Unlocks the next level only when finishing the furthest unlocked one; digit read
-            // from index 5, so only single-digit level numbers work.
-            if(s[5]-48>=NumbLeft)
+            // Unlocks the next level only when finishing the furthest unlocked one.
+            if(int.Parse(s.Substring(5))>=NumbLeft)
             {
                 MaxUnlockedLevel++;
                 strMaxUn = "Level" + MaxUnlockedLevel;
             }
-            print(strMaxUn[5]-48);
-            // Stores the unlocked level number derived from the same one-digit position.
-            PlayerPrefs.SetInt("LevelSelector", strMaxUn[5]-48);
+            print(MaxUnlockedLevel);
+            // Stores the unlocked level number.
+            PlayerPrefs.SetInt("LevelSelector", MaxUnlockedLevel);
             SceneManager.LoadScene("Menu");
         }
     }

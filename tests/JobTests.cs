@@ -98,7 +98,7 @@ public class JobTests
     {
         var menu = Make("Menu").AddComponent<ClickerScript>();
         SceneManager.LoadScene("Menu");
-        menu.Clicked("Level2");
+        menu.Clicked("Level10");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         menu.Clicked("Level1");
         Assert.Equal("Level1", SceneManager.GetActiveScene().name);
@@ -225,15 +225,15 @@ public class JobTests
     [Fact]
     public void PlayerFinishingTheFurthestLevelUnlocksTheNext()
     {
-        PlayerPrefs.SetInt("LevelSelector", 2);
-        PlayerPrefs.SetString("LevelNow", "Level2");
+        PlayerPrefs.SetInt("LevelSelector", 10);
+        PlayerPrefs.SetString("LevelNow", "Level10");
         var player = MakePlayer().Item1;
         Touch(player, "EndFlag");
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-        Assert.Equal(3, PlayerPrefs.GetInt("LevelSelector", 1));
+        Assert.Equal(11, PlayerPrefs.GetInt("LevelSelector", 1));
         PlayerPrefs.SetString("LevelNow", "Level1");
         player.SendMessage("Start");
         Touch(player, "EndFlag");
-        Assert.Equal(3, PlayerPrefs.GetInt("LevelSelector", 1));
+        Assert.Equal(11, PlayerPrefs.GetInt("LevelSelector", 1));
     }
 }
