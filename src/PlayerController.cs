@@ -8,17 +8,12 @@ public class PlayerController : MonoBehaviour {
     bool grounded;
     char lastPressed = '!';
 
-    string s;
-    int NumbLeft;
-
     bool isDPressed;
     bool isAPressed;
     bool isWPressed;
 
     bool tfRotate;
     public float minDeadY=-8;
-
-    Vector3 rotationEuler;
 
     Animator playerAnimator;
 
@@ -44,14 +39,12 @@ public class PlayerController : MonoBehaviour {
         // Faces the sprite once per direction change: A turns 180 degrees about Y, D back to 0.
         if (lastPressed == 'A' && tfRotate)
         {
-            rotationEuler = Vector3.down * 180;
-            transform.rotation = Quaternion.Euler(rotationEuler);
+            transform.rotation = Quaternion.Euler(Vector3.down * 180);
             tfRotate = false;
         }
         if (lastPressed == 'D' && tfRotate)
         {
-            rotationEuler = Vector3.down * 0;
-            transform.rotation = Quaternion.Euler(rotationEuler);
+            transform.rotation = Quaternion.Euler(Vector3.down * 0);
             tfRotate = false;
         }
         // Keys are read in Update and applied in FixedUpdate through these flags.
@@ -131,10 +124,8 @@ public class PlayerController : MonoBehaviour {
         }
         else if(collision.gameObject.tag== "EndFlag")
         {
-            s= PlayerPrefs.GetString("LevelNow", "Level1");
-            NumbLeft= PlayerPrefs.GetInt("LevelSelector", 1);
             // Unlocks the next level only when finishing the furthest unlocked one.
-            if(int.Parse(s.Substring(5))>=NumbLeft)
+            if(int.Parse(PlayerPrefs.GetString("LevelNow", "Level1").Substring(5))>=PlayerPrefs.GetInt("LevelSelector", 1))
             {
                 MaxUnlockedLevel++;
                 strMaxUn = "Level" + MaxUnlockedLevel;
