@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class Bullet : MonoBehaviour {
     public int Vreme;
-    int br = 0;
+    int steps = 0;
     public float speed;
     public Transform StartGo;
     public int Wait;
@@ -21,13 +21,13 @@ public class Bullet : MonoBehaviour {
         // Bullet stays put for the first Wait physics steps, then falls by speed each step.
         if (waiter == Wait)
         {
-            br++;
+            steps++;
             transform.position = new Vector3(transform.position.x, transform.position.y - speed, 0);
             // After Vreme falling steps it snaps back to StartGo and repeats.
-            if (br == Vreme)
+            if (steps == Vreme)
             {
                 transform.position = StartGo.position;
-                br = 0;
+                steps = 0;
             }
         }
         else {

@@ -4,7 +4,7 @@ public class Gun : MonoBehaviour {
     public Transform StartUp, Bullet;
     Animator Firing;
     public int wait;
-    int br=-1;
+    int steps=-1;
     int waiter=0;
     bool StartNow=false;
     // Use this for initialization
@@ -19,17 +19,17 @@ public class Gun : MonoBehaviour {
         {
             Firing.SetInteger("Shoot", 1);
             
-            br = 0;
+            steps = 0;
         }
-        else if (br == -1)
+        else if (steps == -1)
             Firing.SetInteger("Shoot", 0);
         // Holds the shoot animation for 38 physics steps after a reset, then lets it return to
         // idle.
-        if (br == 38)
+        if (steps == 38)
         {
-            br = -1;
+            steps = -1;
         }
-        if(br!=-1)
-            br++;
+        if(steps!=-1)
+            steps++;
     }
 }
