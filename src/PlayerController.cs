@@ -12,7 +12,7 @@ public class PlayerController : MonoBehaviour {
     bool isAPressed;
     bool isWPressed;
 
-    bool tfRotate;
+    bool rotatePending;
     public float minDeadY=-8;
 
     Animator playerAnimator;
@@ -37,15 +37,15 @@ public class PlayerController : MonoBehaviour {
             playerAnimator.SetInteger("MoveState", 2);
 
         // Faces the sprite once per direction change: A turns 180 degrees about Y, D back to 0.
-        if (lastPressed == 'A' && tfRotate)
+        if (lastPressed == 'A' && rotatePending)
         {
             transform.rotation = Quaternion.Euler(Vector3.down * 180);
-            tfRotate = false;
+            rotatePending = false;
         }
-        if (lastPressed == 'D' && tfRotate)
+        if (lastPressed == 'D' && rotatePending)
         {
             transform.rotation = Quaternion.Euler(Vector3.down * 0);
-            tfRotate = false;
+            rotatePending = false;
         }
         // Keys are read in Update and applied in FixedUpdate through these flags.
         if (Input.GetKey(KeyCode.D))
@@ -53,7 +53,7 @@ public class PlayerController : MonoBehaviour {
             isDPressed = true;
             if (lastPressed != 'D')
             {
-                tfRotate = true;
+                rotatePending = true;
                 lastPressed = 'D';
             }
         }
@@ -65,7 +65,7 @@ public class PlayerController : MonoBehaviour {
             isAPressed = true;
             if (lastPressed != 'A')
             {
-                tfRotate = true;
+                rotatePending = true;
                 lastPressed = 'A';
             }
         }
