@@ -44,7 +44,7 @@ public class PlayerController : MonoBehaviour {
         }
         if (lastPressed == 'D' && rotatePending)
         {
-            transform.rotation = Quaternion.Euler(Vector3.down * 0);
+            transform.rotation = Quaternion.Euler(Vector3.zero);
             rotatePending = false;
         }
         // Keys are read in Update and applied in FixedUpdate through these flags.
