@@ -128,7 +128,6 @@ public class PlayerController : MonoBehaviour {
             if(int.Parse(PlayerPrefs.GetString("LevelNow", "Level1").Substring(5))>=PlayerPrefs.GetInt("LevelSelector", 1))
             {
                 MaxUnlockedLevel++;
-                strMaxUn = "Level" + MaxUnlockedLevel;
             }
             print(MaxUnlockedLevel);
             // Stores the unlocked level number.
